@@ -135,7 +135,7 @@ namespace DalreVan
                 String mensagem_recarregar = "É recomendado que proceda à atualização dos seus ficheiros de configuração.";
 
                 SimpleLog.Info("Check config files stored.", true);
-                String resource = @"c:\DalreVan\STORE\SGRVersoes.xml";
+                String resource = Path.Combine(@"c:\DalreVan\STORE", "SGRVersoes.xml");
                 if (File.Exists(resource))
                 {
                     DateTime fileCreation = File.GetLastWriteTime(resource);
@@ -145,7 +145,9 @@ namespace DalreVan
                         recarregar = true;
 
                     DataSet dtConfSGR = new DataSet();
-                    dtConfSGR.ReadXml(resource);
+                    // Read as bytes: ReadXml(string) takes the path as a URI, which under Mono
+                    // names another file for a path that starts with c:\.
+                    dtConfSGR.ReadXml(new MemoryStream(File.ReadAllBytes(resource)));
                     // The row count before the download is the baseline; more rows afterwards
                     // means a new SGR version was published.
                     int tot_antes_sgr = dtConfSGR.Tables[0].Rows.Count;
@@ -157,7 +159,7 @@ namespace DalreVan
                         // Reset clears both tables and schema, so the second ReadXml does not
                         // merge into the rows already loaded.
                         dtConfSGR.Reset();
-                        dtConfSGR.ReadXml(resource);
+                        dtConfSGR.ReadXml(new MemoryStream(File.ReadAllBytes(resource)));
                         if(dtConfSGR.Tables[0].Rows.Count > tot_antes_sgr)
                         {
                             recarregar = true;
@@ -179,7 +181,7 @@ namespace DalreVan
                 // found decides the message. A stale file keeps the default message.
                 if (!recarregar)
                 {
-                    resource = @"c:\DalreVan\STORE\Unidades.xml";
+                    resource = Path.Combine(@"c:\DalreVan\STORE", "Unidades.xml");
                     if (File.Exists(resource))
                     {
                         DateTime fileCreation = File.GetLastWriteTime(resource);
@@ -196,7 +198,7 @@ namespace DalreVan
 
                 if (!recarregar)
                 {
-                    resource = @"c:\DalreVan\STORE\PrazoGarantia.xml";
+                    resource = Path.Combine(@"c:\DalreVan\STORE", "PrazoGarantia.xml");
                     if (File.Exists(resource))
                     {
                         DateTime fileCreation = File.GetLastWriteTime(resource);
@@ -213,7 +215,7 @@ namespace DalreVan
 
                 if (!recarregar)
                 {
-                    resource = @"c:\DalreVan\STORE\";
+                    resource = @"c:\DalreVan\STORE";
                     // If no *_Rubricas.xml files exist, nothing is checked and this step never
                     // asks for a reload.
                     string[] Files = Directory.GetFiles(resource, "*_Rubricas.xml");

@@ -134,7 +134,7 @@ namespace DalreVan
             {
                 XmlTextWriter myXmlTextWriter = null;
                 #region write
-                myXmlTextWriter = new XmlTextWriter(folder + "\\" + filename_noextension + ".xml", System.Text.Encoding.UTF8);
+                myXmlTextWriter = new XmlTextWriter(Path.Combine(folder, filename_noextension + ".xml"), System.Text.Encoding.UTF8);
 
                 // No indentation is added. The checksum covers the exact bytes written, so any
                 // formatting change alters the file name.
@@ -188,12 +188,12 @@ namespace DalreVan
                 // disk and the file is no longer held open.
                 myXmlTextWriter.Close();
 
-                string md5Val = io.FileChecksum.CalculateMD5(folder + "\\" + filename_noextension + ".xml");
+                string md5Val = io.FileChecksum.CalculateMD5(Path.Combine(folder, filename_noextension + ".xml"));
 
 
                 // File.Move throws if the target exists. The cleanup above normally removes any
                 // such file.
-                File.Move(folder + "\\" + filename_noextension + ".xml", folder + "\\" + filename_noextension + "_" + md5Val + ".xml");
+                File.Move(Path.Combine(folder, filename_noextension + ".xml"), Path.Combine(folder, filename_noextension + "_" + md5Val + ".xml"));
 
                 #endregion
 
@@ -258,7 +258,7 @@ namespace DalreVan
 
                     // A PDF failure is caught on its own: the renamed XML stays, and the message
                     // below still lists both files.
-                    using (var fs = new FileStream("C:\\DalreVan\\OUTPUT\\" + filename_noextension + "_" + md5Val + ".pdf", FileMode.Create))
+                    using (var fs = new FileStream(Path.Combine(folder, filename_noextension + "_" + md5Val + ".pdf"), FileMode.Create))
                     {
                         fs.Write(bytes, 0, bytes.Length);
                     }

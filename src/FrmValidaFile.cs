@@ -1,7 +1,6 @@
 #region Using Directives
 
 using DalreVan.Properties;
-using GCE.Code;
 using SimpleLogger;
 using System;
 using System.Collections.Generic;
@@ -47,14 +46,15 @@ namespace DalreVan
                 DataSet dsSGR = new DataSet();
 
                 // CreateDirectory does nothing if the folder exists. A missing SGRVersoes.xml
-                // makes ReadXml throw FileNotFoundException, which is shown as the configuration
-                // message below.
+                // makes ReadAllBytes throw FileNotFoundException, which is shown as the configuration
+                // message below. The file is read as bytes because ReadXml(string) takes the path as
+                // a URI, which under Mono names another file for a path that starts with c:\.
                 string SRC_DIR = @"c:\DalreVan\STORE";
                 Directory.CreateDirectory(SRC_DIR);
 
                 var fileInStore = Path.Combine(SRC_DIR, "SGRVersoes.xml");
 
-                dsSGR.ReadXml(fileInStore);
+                dsSGR.ReadXml(new MemoryStream(File.ReadAllBytes(fileInStore)));
 
                 // Placeholder row with CODVERSA "-1" is put first so nothing real is preselected;
                 // the validate click refuses "-1". Its NUMVERSA is null, which concatenates as
@@ -192,7 +192,7 @@ namespace DalreVan
                 // Path.Combine returns its second argument when that is rooted, so BaseDirectory
                 // is ignored and the report always lands in
                 // c:\DalreVan\OUTPUT\relatorio_erros.txt, overwriting the previous one.
-                string filePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, SRC_DIR + @"\" + sFicheiroSaida);
+                string filePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(SRC_DIR, sFicheiroSaida));
                 System.IO.File.WriteAllText(filePath, text_LOG.Text);
 
                 // Launch failures are swallowed on purpose: the report is already written, so

@@ -42,7 +42,7 @@ namespace DalreVan
         DataSet dsout_rubricas = new DataSet("RUBRICAS");
         try
         {
-          var file = Application.StartupPath + "\\rubricas-schema-input.xsd";
+          var file = Path.Combine(Application.StartupPath, "rubricas-schema-input.xsd");
           dt.ReadXmlSchema(file);
           dt.DefaultView.Sort = "CodeRubrica"; //sort to ensure order
 
@@ -69,8 +69,8 @@ namespace DalreVan
             if (file_a_validar.ToLower().EndsWith(".xml"))
             {
               DataSet ds = new DataSet();
-              ds.ReadXml(file_a_validar);
-              dt = ds.Tables[0];
+              ds.ReadXml(new MemoryStream(File.ReadAllBytes(file_a_validar)));
+              dt = ds.Tables[0].Copy();
             }
           }
 
@@ -100,22 +100,24 @@ namespace DalreVan
 
 
         // controlo rubrica
+        // The files are read as bytes: ReadXml(string) takes the path as a URI, which under Mono
+        // names another file for a path that starts with c:\.
         DataSet dsAuxRubir = new DataSet();
         var svStor = "c:\\DalreVan\\STORE";
-        var filename = svStor + "\\" + SGR_guid + "_Rubricas.xml";
-        dsAuxRubir.ReadXml(filename);
+        var filename = Path.Combine(svStor, SGR_guid + "_Rubricas.xml");
+        dsAuxRubir.ReadXml(new MemoryStream(File.ReadAllBytes(filename)));
         DataTable dtRub = dsAuxRubir.Tables[0];
 
         // controlo unidade
         DataSet dsAuxUnit = new DataSet();
-        filename = svStor + "\\Unidades.xml";
-        dsAuxUnit.ReadXml(filename);
+        filename = Path.Combine(svStor, "Unidades.xml");
+        dsAuxUnit.ReadXml(new MemoryStream(File.ReadAllBytes(filename)));
         DataTable dtUnit = dsAuxUnit.Tables[0];
 
         // controlo prazo
         DataSet dsAuxPp = new DataSet();
-        filename = svStor + "\\PrazoGarantia.xml";
-        dsAuxPp.ReadXml(filename);
+        filename = Path.Combine(svStor, "PrazoGarantia.xml");
+        dsAuxPp.ReadXml(new MemoryStream(File.ReadAllBytes(filename)));
         DataTable dtPP = dsAuxPp.Tables[0];
 
         Sender.UpdateProgress(2);
