@@ -12,37 +12,49 @@ using Xunit;
 namespace DalreVan.Tests
 {
     /// <summary>
-    /// A fresh working folder as the program's current folder, holding the c:\DalreVan folders that
-    /// Program.Main makes, with the IP web service stand-in serving the data in Dados.
+    /// The program's folder as the current folder, as the start command runs it, with new empty
+    /// c:\DalreVan folders, and the IP web service stand-in serving a copy of its data in Dados.
     /// </summary>
     public class Ambiente : IDisposable
     {
         public static readonly string Base = AppDomain.CurrentDomain.BaseDirectory;
-        public readonly string Pasta = Path.Combine(Path.GetTempPath(), "dalrevan-" + Guid.NewGuid().ToString("N"));
-        public readonly string Dados;
+        public static readonly string Dados = Path.Combine(Base, "dados");
+        public const string SGR2023 = "6f1c2a10-0000-4000-8000-000000002023";
         public readonly List<string> Mensagens = new List<string>();
         private Process servidor;
 
+        static Ambiente()
+        {
+            // explorer.exe and notepad.exe, as the start command puts them on the PATH.
+            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Base, "..", "..", "..", "..", "stubs", "bin")) + ":" + Environment.GetEnvironmentVariable("PATH"));
+            Environment.SetEnvironmentVariable("DALREVAN_ABERTOS", Path.Combine(Base, "abertos.log"));
+            // Validar reads its schema beside the running executable, which here is the test host.
+            File.Copy(Path.Combine(Base, "rubricas-schema-input.xsd"), Path.Combine(Application.StartupPath, "rubricas-schema-input.xsd"), true);
+        }
+
         public Ambiente()
         {
-            Directory.CreateDirectory(Pasta);
-            Environment.CurrentDirectory = Pasta;
+            Environment.CurrentDirectory = Base;
+            Apaga();
             foreach (string pasta in new[] { Program.app_folder_store, Program.app_folder_input, Program.app_folder_output, Program.app_folder_log })
             {
                 Directory.CreateDirectory(pasta);
             }
             SimpleLogger.SimpleLog.SetLogDir(Program.app_folder_log, true);
 
-            // The stand-in's sample data, copied so that a test may change it.
-            Dados = Path.Combine(Pasta, "dados");
             Directory.CreateDirectory(Dados);
             foreach (string ficheiro in Directory.GetFiles(Path.Combine(Base, "data")))
             {
                 File.Copy(ficheiro, Path.Combine(Dados, Path.GetFileName(ficheiro)));
             }
-            // explorer.exe and notepad.exe, as the start command puts them on the PATH.
-            Environment.SetEnvironmentVariable("DALREVAN_ABERTOS", Path.Combine(Pasta, "abertos.log"));
-            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(Base, "..", "..", "..", "..", "stubs", "bin")) + ":" + Environment.GetEnvironmentVariable("PATH"));
+        }
+
+        private static void Apaga()
+        {
+            foreach (string pasta in Directory.GetDirectories(Base, "c:*").Concat(new[] { Dados }).Where(Directory.Exists))
+            {
+                Directory.Delete(pasta, true);
+            }
         }
 
         /// <summary>
@@ -71,6 +83,18 @@ namespace DalreVan.Tests
         }
 
         /// <summary>
+        /// "Obter SGR e atualizar definições (IP)" against the stand-in.
+        /// </summary>
+        public void ObtemDefinicoes()
+        {
+            LigaServidor();
+            using (FrmDadosIP f = new FrmDadosIP())
+            {
+                f.Show();
+            }
+        }
+
+        /// <summary>
         /// Runs the action while closing every message box it shows, and keeps their captions.
         /// </summary>
         public void FechaMensagens(Action acao)
@@ -79,13 +103,10 @@ namespace DalreVan.Tests
             {
                 timer.Tick += (s, e) =>
                 {
-                    foreach (Form form in Application.OpenForms.Cast<Form>().ToList())
+                    foreach (Form form in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToList())
                     {
-                        if (form.GetType().Name == "MessageBoxForm")
-                        {
-                            Mensagens.Add(form.Text);
-                            form.Close();
-                        }
+                        Mensagens.Add(form.Text);
+                        form.Close();
                     }
                 };
                 timer.Start();
@@ -106,8 +127,7 @@ namespace DalreVan.Tests
         public void Dispose()
         {
             DesligaServidor();
-            Environment.CurrentDirectory = Base;
-            Directory.Delete(Pasta, true);
+            Apaga();
         }
     }
 }

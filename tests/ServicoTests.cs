@@ -60,19 +60,10 @@ namespace DalreVan.Tests
             return frm;
         }
 
-        private void ComDefinicoes()
-        {
-            ambiente.LigaServidor();
-            using (FrmDadosIP f = new FrmDadosIP())
-            {
-                f.Show();
-            }
-        }
-
         [Fact]
         public void Arranque_ComDefinicoesActuais_PermiteValidar()
         {
-            ComDefinicoes();
+            ambiente.ObtemDefinicoes();
             using (FrmBase frm = Arranca())
             {
                 Assert.Empty(ambiente.Mensagens);
@@ -95,7 +86,7 @@ namespace DalreVan.Tests
         [Fact]
         public void Arranque_ComFicheiroAntigo_PedeAtualizacao()
         {
-            ComDefinicoes();
+            ambiente.ObtemDefinicoes();
             File.SetLastWriteTime(Path.Combine(Program.app_folder_store, "PrazoGarantia.xml"), DateTime.Now.AddDays(-31));
             using (FrmBase frm = Arranca())
             {
@@ -107,8 +98,8 @@ namespace DalreVan.Tests
         [Fact]
         public void Arranque_ComNovaVersaoDoSGR_PedeAtualizacao()
         {
-            ComDefinicoes();
-            string versoes = Path.Combine(ambiente.Dados, "SGRVersoes.xml");
+            ambiente.ObtemDefinicoes();
+            string versoes = Path.Combine(Ambiente.Dados, "SGRVersoes.xml");
             File.WriteAllText(versoes, File.ReadAllText(versoes).Replace("</SGRVersoes>",
                 "<DataTableSGRVersao><CODVERSA>nova</CODVERSA><NUMVERSA>2025.1</NUMVERSA><OBSERVAC>SGR de 2025</OBSERVAC></DataTableSGRVersao></SGRVersoes>"));
             using (FrmBase frm = Arranca())
@@ -123,9 +114,9 @@ namespace DalreVan.Tests
         [Fact]
         public void Arranque_ComNovaVersaoDaAplicacao_MostraLigacao()
         {
-            string app = Path.Combine(ambiente.Dados, "AppLocal.xml");
+            string app = Path.Combine(Ambiente.Dados, "AppLocal.xml");
             File.WriteAllText(app, File.ReadAllText(app).Replace("<VERSAO>1.0</VERSAO>", "<VERSAO>1.1</VERSAO>"));
-            ComDefinicoes();
+            ambiente.ObtemDefinicoes();
             using (FrmBase frm = Arranca())
             {
                 Assert.Equal(new[] { "Versão atual: 1.0" }, ambiente.Mensagens);
