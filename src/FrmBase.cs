@@ -22,8 +22,8 @@ namespace DalreVan
 
         public FrmBase()
         {
-            this.Icon = Properties.Resources.IPfavicon;
             InitializeComponent();
+            this.Icon = Properties.Resources.IPfavicon;
 
         }
 
@@ -45,12 +45,14 @@ namespace DalreVan
             {
                 this.button_validar.Enabled = false;
             }
+            f.Dispose();
         }
 
         private void button_validar_Click(object sender, EventArgs e)
         {
             FrmValidaFile frm = new FrmValidaFile();
             frm.ShowDialog();
+            frm.Dispose();
             
            
         }
@@ -92,12 +94,9 @@ namespace DalreVan
                         acesso_ws = true;
                         SimpleLog.Info("App version update check.", true);
                         String app_version = appconfig.Rows[0].ItemArray[1].ToString();
-                        // Both sides are compared as one decimal "Major,Minor". This assumes the
-                        // current culture uses a comma as its decimal separator. For example, a
-                        // server "2.2" becomes 2,2, which is greater than 2,1, so the warning
-                        // appears. Because the minor part is read as a fraction, "2.10" compares
-                        // equal to 2.1.
-                        if (decimal.Parse(app_version.Replace(".", ",")) > decimal.Parse(ver.Major.ToString() + "," + ver.Minor.ToString()))
+                        // Both sides are compared as "Major.Minor" versions, part by part. For
+                        // example, a server "2.10" is greater than 2.9, so the warning appears.
+                        if (new Version(app_version) > new Version(ver.Major, ver.Minor))
                         {
                             // An empty link text leaves the upgrade link hidden, but the version
                             // warning is still shown.
@@ -118,14 +117,14 @@ namespace DalreVan
                 {
                     SimpleLog.Error(fe.Message, true);
                     SimpleLog.Info("Não foi possivel verificar atualizações da aplicação.", true);
-                    service1Client.Close();
+                    service1Client.Abort();
                     acesso_ws = false;
                     MessageBox.Show("Não foi possivel verificar atualizações da aplicação.", "Sem acesso ao Sistema IP", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
                 catch (Exception ex)
                 {
                     SimpleLog.Error(ex.Message, true);
-                    service1Client.Close();
+                    service1Client.Abort();
                     MessageBox.Show("Não foi possivel verificar atualizações da aplicação.", "Sem acesso ao Sistema IP", MessageBoxButtons.OK, MessageBoxIcon.Information);
                 }
 
