@@ -694,11 +694,12 @@ namespace DalreVan
                 detalhe.PrazoGarantia = drv[5].ToString();
                 // Warranty follows the same rules as unit: it may be missing for catalogue rows,
                 // must exist in PrazoGarantia.xml, and must equal the catalogue value apart from
-                // case.
+                // case. An "outros trabalhos" row has no catalogue warranty to take, so it must
+                // give its own.
                 if (detalhe.PrazoGarantia.Trim() == "")
                 {
 
-                  if (!detalhe.ValidadoNoSGR)
+                  if (!detalhe.ValidadoNoSGR || detalhe.OutrosTrabalhos9099)
                   {
                     ListaErros.Add(new LogValidacao(
                           "ERRO ",

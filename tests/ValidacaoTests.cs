@@ -128,6 +128,16 @@ namespace DalreVan.Tests
         }
 
         [Fact]
+        public void OutrosTrabalhosSemPrazoDeGarantia_Erro()
+        {
+            string relatorio = Valida(frm, "outros.csv", Valido.Replace("12,00;2 anos", "12,00;"), TipoFicheiro.LPU);
+
+            Assert.Matches("ERRO : linha    10 Rubrica: B-01.90.01 +Prazo de Garantia: '' não especificado", relatorio);
+            Assert.Contains("Nº de erros encontrados : 1", relatorio);
+            Assert.False(PodeExportar());
+        }
+
+        [Fact]
         public void MapaDeQuantidadesComPreco_Recusado()
         {
             string relatorio = Valida(frm, "mqt.csv", Valido, TipoFicheiro.MQT);
