@@ -24,8 +24,8 @@ namespace DalreVan
 
         public FrmValidaFile()
         {
-            Icon = Resources.IPfavicon;
             InitializeComponent();
+            Icon = Resources.IPfavicon;
             // Validation stays off until a file has been chosen.
             button_valida_file.Enabled = false;
             button_abre_file.Enabled = true;
@@ -139,7 +139,7 @@ namespace DalreVan
         private void button_valida_file_Click(object sender, EventArgs e)
         {
             if ((lbl_ficheiro_a_validar.Text.Trim() == "") ||
-                 ((int)comboBox_Tipo.SelectedValue == (int)TipoFicheiro.Selecione)
+                 (comboBox_Tipo.SelectedValue == null) || ((int)comboBox_Tipo.SelectedValue == (int)TipoFicheiro.Selecione)
                 || ((string)comboBox_SGR.SelectedValue == "-1"))
             {
                 MessageBox.Show("Deve selecionar ficheiro, escolher Tipo e Versão do SGR", "Informação incompleta", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -247,8 +247,9 @@ namespace DalreVan
                     MessageBox.Show("Erro: Não foi possivel abrir o ficheiro. " + ex.Message);
                 }
             }
+            fileDlg.Dispose();
 
-            if (lbl_ficheiro_a_validar.Text.Trim() != "")
+            if (File.Exists(lbl_ficheiro_a_validar.Text))
             {
                 button_valida_file.Enabled = true;
             }
@@ -268,6 +269,7 @@ namespace DalreVan
             frmexporta.SetTipoFicheiro((TipoFicheiro)comboBox_Tipo.SelectedValue);
             frmexporta.SetListaRubricas(objList);
             frmexporta.ShowDialog(this);
+            frmexporta.Dispose();
         }
 
         private void comboBox_SGR_SelectedIndexChanged(object sender, EventArgs e)

@@ -162,6 +162,23 @@ namespace DalreVan.Tests
         }
 
         [Fact]
+        public void SemConfiguracao_InformacaoIncompleta()
+        {
+            File.Delete(Path.Combine(Program.app_folder_store, "SGRVersoes.xml"));
+            string ficheiro = Path.Combine(Path.GetFullPath(Program.app_folder_input), "valido.csv");
+            File.WriteAllText(ficheiro, Valido);
+            using (FrmValidaFile semConfiguracao = new FrmValidaFile())
+            {
+                ambiente.FechaMensagens(() => semConfiguracao.Show());
+                Ambiente.Campo<Label>(semConfiguracao, "lbl_ficheiro_a_validar").Text = ficheiro;
+
+                ambiente.FechaMensagens(() => Ambiente.Invoca(semConfiguracao, "button_valida_file_Click"));
+            }
+
+            Assert.Equal(new[] { "", "Informação incompleta" }, ambiente.Mensagens);
+        }
+
+        [Fact]
         public void GuardaResultados()
         {
             string relatorio = Valida(frm, "valido.csv", Valido, TipoFicheiro.LPU);
