@@ -130,9 +130,9 @@ namespace DalreVan
             // For example, sigla LPU and reference "ab/12" give "LPUAB12".
             string filename_noextension = tipo_ficheiro_sigla + filename;
 
+            XmlTextWriter myXmlTextWriter = null;
             try
             {
-                XmlTextWriter myXmlTextWriter = null;
                 #region write
                 myXmlTextWriter = new XmlTextWriter(Path.Combine(folder, filename_noextension + ".xml"), System.Text.Encoding.UTF8);
 
@@ -200,6 +200,7 @@ namespace DalreVan
                 Application.DoEvents();
 
                 //gerar pdf
+                string ficheiro_pdf = "";
                 try
                 {
                     DataTable contaCorrenteTable = new DataTable();
@@ -257,11 +258,12 @@ namespace DalreVan
                        out streamIds, out warnings);
 
                     // A PDF failure is caught on its own: the renamed XML stays, and the message
-                    // below still lists both files.
+                    // below lists the PDF only once it is written.
                     using (var fs = new FileStream(Path.Combine(folder, filename_noextension + "_" + md5Val + ".pdf"), FileMode.Create))
                     {
                         fs.Write(bytes, 0, bytes.Length);
                     }
+                    ficheiro_pdf = filename_noextension + "_" + md5Val + ".pdf" + Environment.NewLine;
 
                     reportViewer1.RefreshReport();
                 }
@@ -275,7 +277,7 @@ namespace DalreVan
 
                 MessageBox.Show("Exportados os documentos: " + Environment.NewLine +
                     filename_noextension + "_" + md5Val + ".xml" + Environment.NewLine +
-                    filename_noextension + "_" + md5Val + ".pdf" + Environment.NewLine +
+                    ficheiro_pdf +
                     "Para a pasta " + folder + Environment.NewLine +
                     "Deve efetuar a sua salvaguarda para uma pasta adequada. Tenha em atenção que não é permitida a sua edição posterior.", "Exportação concluida", MessageBoxButtons.OK, MessageBoxIcon.Warning);
 
@@ -292,6 +294,7 @@ namespace DalreVan
             }
             catch (Exception ex)
             {
+                if (myXmlTextWriter != null) myXmlTextWriter.Close();
                 SimpleLogger.SimpleLog.Error(ex.Message, true);
                 MessageBox.Show(ex.Message);
             }
