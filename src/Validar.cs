@@ -804,7 +804,7 @@ namespace DalreVan
                 if (string.IsNullOrEmpty(drv[3].ToString()))
                 {
                   // An empty quantity counts as zero so that Valor below can still be computed.
-                  detalhe.Quantidade = (decimal)0;
+                  detalhe.Quantidade = 0;
 
                   ListaErros.Add(new LogValidacao(
                                   "ERRO ",
@@ -837,12 +837,12 @@ namespace DalreVan
                     }
 
                     // validar 3 casas decimais
-                    int myInt = decimal.GetBits(detalhe.Quantidade)[3];
-                    Byte[] b = BitConverter.GetBytes(myInt);
-                    int value = b[2];
+                    int bitsEscala = decimal.GetBits(detalhe.Quantidade)[3];
+                    Byte[] bytesEscala = BitConverter.GetBytes(bitsEscala);
+                    int casasDecimais = bytesEscala[2];
 
 
-                    if (value > 3)
+                    if (casasDecimais > 3)
                     {
                       ListaErros.Add(new LogValidacao(
                                         "ERRO ",
@@ -900,7 +900,7 @@ namespace DalreVan
                   // preco nao é valido nos casos Quantitativo Medicoes...
                   if ((tipo == TipoFicheiro.LPU) || (tipo == TipoFicheiro.ECU))
                   {
-                    detalhe.PrecoUnitario = (decimal)0;
+                    detalhe.PrecoUnitario = 0;
 
                     ListaErros.Add(new LogValidacao(
                                     "ERRO ",
@@ -963,13 +963,13 @@ namespace DalreVan
                         }
 
 
-                        int myInt = decimal.GetBits(detalhe.PrecoUnitario)[3];
-                        Byte[] b = BitConverter.GetBytes(myInt);
-                        int value = b[2];
+                        int bitsEscalaLPU = decimal.GetBits(detalhe.PrecoUnitario)[3];
+                        Byte[] bytesEscalaLPU = BitConverter.GetBytes(bitsEscalaLPU);
+                        int casasDecimaisLPU = bytesEscalaLPU[2];
 
                         // Prices may have at most two decimals as stored, using the same scale
                         // byte as for quantities.
-                        if (value > 2)
+                        if (casasDecimaisLPU > 2)
                         {
 
                           ListaErros.Add(new LogValidacao(
@@ -1000,11 +1000,11 @@ namespace DalreVan
                           numErros++;
                         }
 
-                        int myInt2 = decimal.GetBits(detalhe.PrecoUnitario)[3];
-                        Byte[] b2 = BitConverter.GetBytes(myInt2);
-                        int value2 = b2[2];
+                        int bitsEscalaECU = decimal.GetBits(detalhe.PrecoUnitario)[3];
+                        Byte[] bytesEscalaECU = BitConverter.GetBytes(bitsEscalaECU);
+                        int casasDecimaisECU = bytesEscalaECU[2];
 
-                        if (value2 > 2)
+                        if (casasDecimaisECU > 2)
                         {
 
                           ListaErros.Add(new LogValidacao(
@@ -1166,8 +1166,8 @@ namespace DalreVan
         // It is quadratic in the number of rows.
         foreach (Rubrica r in objList)
         {
-          Rubrica parentCode = objList.FirstOrDefault(o => o.CodigoPai == r.Codigo);
-          if (parentCode != null) r.TemFilhos = true;
+          Rubrica filho = objList.FirstOrDefault(o => o.CodigoPai == r.Codigo);
+          if (filho != null) r.TemFilhos = true;
         }
 
 
