@@ -139,7 +139,7 @@ namespace DalreVan
         private void button_valida_file_Click(object sender, EventArgs e)
         {
             if ((lbl_ficheiro_a_validar.Text.Trim() == "") ||
-                 (comboBox_Tipo.SelectedValue == null) || ((int)comboBox_Tipo.SelectedValue == (int)TipoFicheiro.Selecione)
+                 (comboBox_Tipo.SelectedValue == null) || ((TipoFicheiro)comboBox_Tipo.SelectedValue == TipoFicheiro.Selecione)
                 || ((string)comboBox_SGR.SelectedValue == "-1"))
             {
                 MessageBox.Show("Deve selecionar ficheiro, escolher Tipo e Versão do SGR", "Informação incompleta", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -185,14 +185,14 @@ namespace DalreVan
             {
                 //copia para pasta OUTPUT
 
-                string SRC_DIR = @"c:\DalreVan\OUTPUT";
-                Directory.CreateDirectory(SRC_DIR);
+                string OUTPUT_DIR = @"c:\DalreVan\OUTPUT";
+                Directory.CreateDirectory(OUTPUT_DIR);
 
                 string sFicheiroSaida = "relatorio_erros.txt";
                 // Path.Combine returns its second argument when that is rooted, so BaseDirectory
                 // is ignored and the report always lands in
                 // c:\DalreVan\OUTPUT\relatorio_erros.txt, overwriting the previous one.
-                string filePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(SRC_DIR, sFicheiroSaida));
+                string filePath = System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, Path.Combine(OUTPUT_DIR, sFicheiroSaida));
                 System.IO.File.WriteAllText(filePath, text_LOG.Text);
 
                 // Launch failures are swallowed on purpose: the report is already written, so
@@ -200,12 +200,12 @@ namespace DalreVan
                 try
                 {
                     Application.DoEvents(); //refasher apps, por o explorer no lugar dela
-                    Process.Start("explorer.exe", SRC_DIR);
+                    Process.Start("explorer.exe", OUTPUT_DIR);
                     Application.DoEvents(); //refasher apps, por o explorer no lugar dela
                     // Blocks the UI for one second so notepad opens after the explorer window and
                     // ends up on top.
                     Thread.Sleep(1000);
-                    Process.Start("notepad.exe", SRC_DIR + @"\" + sFicheiroSaida);
+                    Process.Start("notepad.exe", OUTPUT_DIR + @"\" + sFicheiroSaida);
                 }
                 catch (Exception)
                 {
