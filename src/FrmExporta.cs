@@ -119,9 +119,7 @@ namespace DalreVan
             }
 
 
-            string filename = "";
-
-            filename = text_concurso_safe.Text;
+            string filename = text_concurso_safe.Text;
 
             string tipo_ficheiro_sigla = text_tipo_ficheiro_sigla.Text;
 
@@ -203,14 +201,13 @@ namespace DalreVan
                 string ficheiro_pdf = "";
                 try
                 {
-                    DataTable contaCorrenteTable = new DataTable();
-                    contaCorrenteTable = objList.ToDataTable<Rubrica>();
+                    DataTable rubricasTable = objList.ToDataTable<Rubrica>();
 
 
                     this.reportViewer1.LocalReport.DataSources.Clear();
 
                     // "DataSet1" must match the data set name in the embedded report definition.
-                    ReportDataSource datasource1 = new ReportDataSource("DataSet1", contaCorrenteTable);
+                    ReportDataSource datasource1 = new ReportDataSource("DataSet1", rubricasTable);
 
                     this.reportViewer1.LocalReport.DataSources.Add(datasource1);
 
@@ -230,7 +227,7 @@ namespace DalreVan
                     string p_val_issued = filename_noextension + "_" + md5Val;
 
                     // This parameter always receives "N/A".
-                    string p_val_sigla = "N/A";
+                    string p_sum_valor = "N/A";
 
 
 
@@ -244,7 +241,7 @@ namespace DalreVan
                     r_param[5] = new ReportParameter("rp_lbl_concorrente", p_concorrente);
                     r_param[6] = new ReportParameter("rp_txt_concorrente", p_desg_concorrente);
                     r_param[7] = new ReportParameter("rp_validado", p_val_issued);
-                    r_param[8] = new ReportParameter("rp_txt_sum_valor", p_val_sigla);
+                    r_param[8] = new ReportParameter("rp_txt_sum_valor", p_sum_valor);
                     
 
                     reportViewer1.LocalReport.SetParameters(r_param);
@@ -303,7 +300,7 @@ namespace DalreVan
         private void text_concurso_ref_TextChanged(object sender, EventArgs e)
         {
             // For example, "ab/12" becomes "AB12". This hidden field feeds the file name.
-            text_concurso_safe.Text = new string(text_concurso_ref.Text.Where(ch => !invalidFileNameChars.Contains(ch)).ToArray()).ToUpper(); ;
+            text_concurso_safe.Text = new string(text_concurso_ref.Text.Where(ch => !invalidFileNameChars.Contains(ch)).ToArray()).ToUpper();
         }
     }
 }
